@@ -1,0 +1,52 @@
+using Dominio.ModuloGeral;
+using System.Linq;
+using Microsoft.EntityFrameworkCore;
+using Seldavio.NetCore.Repositorio.Base.Contextos;
+using Seldavio.NetCore.Repositorio.Base.Repositorios;
+
+
+namespace Repositorio.ModuloGeral
+{
+    public class RepLogConexao : RepCad<LogConexao>, IRepLogConexao
+    {
+        private readonly Contexto _contexto;
+        public RepLogConexao(Contexto contexto) : base(contexto)
+        {
+            _contexto = contexto;
+        }
+
+        public override string Sequence() { return string.Empty; }
+
+        public void GeraIdSolicitacaoFornecimento(LogConexao obj)
+        {
+            var idCrmBanco = 0;
+            
+            if(_contexto.Set<LogConexao>().AsNoTracking().Any())
+            {
+                idCrmBanco = _contexto.Set<LogConexao>().AsNoTracking().Max(p => p.Id);
+            }
+
+            var idCrmLocal = 0;
+
+            if (_contexto.Set<LogConexao>().Local.Any())
+            {
+                idCrmLocal = _contexto.Set<LogConexao>().Local.Max(p => p.Id);
+            }
+
+            if (idCrmBanco > idCrmLocal)
+            {
+                obj.Id = idCrmBanco + 1;
+            }
+            else
+            {
+                obj.Id = idCrmLocal + 1;
+            }
+        }
+
+         public override void Inserir(Dominio.ModuloGeral.LogConexao obj)
+        {
+            GeraIdSolicitacaoFornecimento(obj);
+            base.Inserir(obj);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Repositorio
+{
+    public class RepTeste
+    {
+        public RepTeste()
+        {
+        }
+    }
+}
