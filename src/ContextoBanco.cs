@@ -4,32 +4,16 @@ using Seldavio.NetCore.Repositorio.Base.Contextos;
 
 using Dominio.AppConsumidor.BandeirasTarifariasMensais;
 using Dominio.AppConsumidor.CalendarioLeiturasMensais;
-using Dominio.AppConsumidor.ContasDeEnergia;
-using Dominio.AppConsumidor.Configuracoes;
-using Dominio.AppConsumidor.Configuracoes.NotificacoesAparelhos;
-using Dominio.AppConsumidor.Equipamentos;
-using Dominio.AppConsumidor.Equipamentos.FaltasRelampagos;
-using Dominio.AppConsumidor.Equipamentos.FaltasRelampagos.PesquisaSatisfacao;
-using Dominio.AppConsumidor.ServicoGeracao;
 using Dominio.AppConsumidor.Solicitacoes;
 using Dominio.AppConsumidor.SolicitacoesManobrasUc;
 using Dominio.ChatBot;
 using Dominio.ModuloGeral;
-using Dominio.ProjetoAdequacao;
 using Dominio.Usuarios;
-using Dominio.Usuarios.Pairings;
 using Repositorio.Configuracao.Ef;
 using Repositorio.Configuracao.Ef.AppConsumidor;
 using Repositorio.Configuracao.Ef.ModuloGeral;
-using Repositorio.Configuracao.Ef.ProjetoAdequacao;
-using Repositorio.Configuracao.Ef.ProjetoAdequacao.Base;
-using Repositorio.Configuracao.Ef.ProjetoAdequacao.Documentos;
-using Repositorio.Configuracao.Ef.Usuario;
 using Dominio.Atendimentos;
-using Dominio.Atendimentos.AvisosDeCortes;
-using Dominio.Atendimentos.AvisosDeCortes.DivulgacoesPublico;
 using Dominio.Atendimentos.NiveisDeTensao;
-using Repositorio.Configuracao.Ef.AvisoDeCorte;
 
 namespace Repositorio
 {
@@ -71,6 +55,8 @@ namespace Repositorio
 
             modelBuilder.ApplyConfiguration(new LogConexaoConfig());
             modelBuilder.ApplyConfiguration(new CrmUcAddConfig());
+            modelBuilder.ApplyConfiguration(new ProcessoConfig());
+            modelBuilder.ApplyConfiguration(new ContratoAdesaoImpressaoConfig());
         }
     }
 }

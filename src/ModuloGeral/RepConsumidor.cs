@@ -3,7 +3,6 @@ using Dominio.Usuarios;
 using Microsoft.EntityFrameworkCore;
 using Seldavio.NetCore.Repositorio.Base.Contextos;
 using Seldavio.NetCore.Repositorio.Base.Repositorios;
-using static Dominio.Entidades.Fornecimento.TarifasMultasFatura;
 #nullable enable
 
 namespace Repositorio.ModuloGeral

@@ -1,8 +1,5 @@
 using Dominio.ModuloGeral;
 using System.Linq;
-using Dominio.Entidades;
-using Dominio.Relatorios;
-using Dominio.Usuarios.Pairings;
 using Microsoft.EntityFrameworkCore;
 using Repositorio.Infra;
 using Seldavio.NetCore.Repositorio.Base.Contextos;

@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore;
 using Seldavio.NetCore.Repositorio.Base;
 using Seldavio.NetCore.Repositorio.Base.Contextos;
 using Seldavio.NetCore.Repositorio.Base.Repositorios;
-using Dominio.Entidades.Fornecimento;
 
 namespace Repositorio.ModuloGeral
 {

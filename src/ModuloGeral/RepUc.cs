@@ -1,8 +1,7 @@
 using Dominio;
-using Dominio.Faturamento;
 using Dominio.ModuloGeral;
-using Dominio.ModuloGeral.Arquivado;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.EntityFrameworkCore;
 using Repositorio.Infra;
 using System;
 using System.Collections.Generic;
@@ -10,7 +9,6 @@ using System.Linq;
 using Seldavio.NetCore.Repositorio.Base.Contextos;
 using Seldavio.NetCore.Repositorio.Base.Repositorios;
 using Seldavio.NetCore.Repositorio.Base.Infra;
-using Dominio.Infra;
 using Seldavio.NetCore.Repositorio.Base;
 
 namespace Repositorio.ModuloGeral
@@ -894,7 +892,7 @@ namespace Repositorio.ModuloGeral
 
         public bool VerificarRestricao2ViaFatura(long codigoUc, int codigoConsumidor, int codigoFatura)
         {
-            var sql = $@"SELECT SUM(Count)
+            var sql = $@"SELECT SUM(Count) AS Count
                                         FROM (SELECT CAST(COUNT(*) AS NUMBER(9)) AS Count 
                                                 FROM Uc_TrRestricao_Corte 
                                                WHERE permite_emissao_2via = 'N' 

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using Dominio.ModuloGeral;
-using Dominio.Infra;
 using Seldavio.NetCore.Domain.Base.Interfaces;
 using Seldavio.NetCore.Repositorio.Base.Contextos;
 using Seldavio.NetCore.Repositorio.Base.Repositorios;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Linq.Expressions;
 using Dominio.ModuloGeral;
-using Dominio.Infra;
 using Seldavio.NetCore.Domain.Base.Interfaces;
 using Seldavio.NetCore.Repositorio.Base;
 using Seldavio.NetCore.Repositorio.Base.Contextos;

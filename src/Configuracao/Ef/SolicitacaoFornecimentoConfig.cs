@@ -1,4 +1,3 @@
-using Dominio.Infra;
 using Dominio.ModuloGeral;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Dominio.Infra;
 using Microsoft.EntityFrameworkCore;
 using Seldavio.NetCore.Domain.Base.Interfaces;
 using Seldavio.NetCore.Repositorio.Base;

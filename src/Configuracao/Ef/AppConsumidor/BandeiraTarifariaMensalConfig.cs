@@ -5,14 +5,15 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 namespace Repositorio.Configuracao.Ef.AppConsumidor
 {
     /// <summary>
-    /// Reads the monthly tariff flag from FECHAMENTO_FATURAMENTO. No key is declared in this
-    /// configuration.
+    /// Reads the monthly tariff flag from FECHAMENTO_FATURAMENTO, one row per month: ANO_MES is
+    /// the key.
     /// </summary>
     public class BandeiraTarifariaMensalConfig : IEntityTypeConfiguration<BandeiraTarifariaMensal>
     {
         public void Configure(EntityTypeBuilder<BandeiraTarifariaMensal> builder)
         {
             builder.ToTable("FECHAMENTO_FATURAMENTO");
+            builder.HasKey(x => x.AnoMes);
             builder.Property(x => x.BandeiraPatamar).HasColumnName("BANDEIRA_PATAMAR").IsRequired();
             builder.Property(x => x.Bandeira).HasColumnName("BANDEIRA").IsRequired();
             // ANO_MES, BANDEIRA and BANDEIRA_PATAMAR are all required.

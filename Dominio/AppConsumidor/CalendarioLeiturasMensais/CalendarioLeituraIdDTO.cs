@@ -1,0 +1,7 @@
+namespace Dominio.AppConsumidor.CalendarioLeiturasMensais
+{
+    public class CalendarioLeituraIdDTO
+    {
+        public int CodigoCalendario { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Seldavio.NetCore.Domain.Base.Interfaces;
+
+namespace Dominio.AppConsumidor.SolicitacoesManobrasUc
+{
+    public interface IRepSolicitacoesManUc : IRepCon<SolicitacoesManUc>
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Seldavio.NetCore.Domain.Base.Entidades;
+
+namespace Dominio.AppConsumidor.SolicitacoesManobrasUc
+{
+    public class SolicitacoesManUc : Entidade
+    {
+        public long CodigoUc { get; set; }
+    }
+}

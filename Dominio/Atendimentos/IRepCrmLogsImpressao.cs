@@ -1,0 +1,8 @@
+using Seldavio.NetCore.Domain.Base.Interfaces;
+
+namespace Dominio.Atendimentos
+{
+    public interface IRepCrmLogsImpressao : IRepCad<CrmLogsImpressao>
+    {
+    }
+}

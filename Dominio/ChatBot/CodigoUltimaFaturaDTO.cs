@@ -1,0 +1,7 @@
+namespace Dominio.ChatBot
+{
+    public class CodigoUltimaFaturaDTO
+    {
+        public int CodigoFatura { get; set; }
+    }
+}

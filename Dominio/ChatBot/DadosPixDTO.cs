@@ -1,0 +1,7 @@
+namespace Dominio.ChatBot
+{
+    public class DadosPixDTO
+    {
+        public string PixEmvqrcode { get; set; }
+    }
+}

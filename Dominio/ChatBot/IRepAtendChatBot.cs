@@ -1,0 +1,8 @@
+using Seldavio.NetCore.Domain.Base.Interfaces;
+
+namespace Dominio.ChatBot
+{
+    public interface IRepAtendChatBot : IRepCad<AtendChatBot>
+    {
+    }
+}

@@ -1,0 +1,19 @@
+namespace Dominio.ModuloGeral
+{
+    public class AtualizarAtendimentoQuitacaoDebitosDTO
+    {
+        public int CodigoAtendimentoPai { get; set; }
+        public long CodigoUc { get; set; }
+        public string Descricao { get; set; }
+        public string Procedente { get; set; }
+        public int Classificacao { get; set; }
+        public int SubClassificacao { get; set; }
+        public int CodigoConsumidor { get; set; }
+        public string Requerente { get; set; }
+        public string InscricaoRequerente { get; set; }
+        public string ServicoSemUc { get; set; }
+        public int CodigoTipologia { get; set; }
+        public int CodigoAtendimento { get; set; }
+        public int CodigoTipoServico { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class CodigoDeBarrasDTO
+    {
+        public string LinhaDigitavel { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral.Contratos
+{
+    public class ConfirmarImpressaoContratoAneelDTO
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class CountDTO
+    {
+        public int Count { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dominio.ModuloGeral
+{
+    public class DesligamentosProgramadosPorEnderecoDTO
+    {
+        public int CodigoMunicipio { get; set; }
+        public int? CodigoRua { get; set; }
+        public int? CodigoBairro { get; set; }
+    }
+}

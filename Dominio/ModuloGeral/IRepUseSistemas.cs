@@ -1,0 +1,8 @@
+using Seldavio.NetCore.Domain.Base.Interfaces;
+
+namespace Dominio.ModuloGeral
+{
+    public interface IRepUseSistemas : IRepCon<UseSistemas>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class RecuperarAnosDTO
+    {
+        public int Ano { get; set; }
+    }
+}

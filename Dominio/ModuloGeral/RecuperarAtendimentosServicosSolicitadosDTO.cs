@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class RecuperarAtendimentosServicosSolicitadosDTO
+    {
+        public int CodigoAtendimento { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class RecuperarDesligamentosProgramadosDTO
+    {
+        public long? CodigoUc { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class ResBuscaAtendimentosComAnexos
+    {
+        public int CodigoAtendimento { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class ResBuscaAvisosComFaturasAbertasDTO
+    {
+        public long CodigoUc { get; set; }
+    }
+}

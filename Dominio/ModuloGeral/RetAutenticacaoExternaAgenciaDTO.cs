@@ -1,0 +1,8 @@
+namespace Dominio.ModuloGeral
+{
+    public class RetAutenticacaoExternaAgenciaDTO
+    {
+        public string ClientId { get; set; }
+        public string ClientSecret { get; set; }
+    }
+}

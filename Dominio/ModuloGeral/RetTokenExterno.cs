@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class RetTokenExterno
+    {
+        public string TokenExterno { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class UltimoAnoAdimplenciaDTO
+    {
+        public int UltimoAnoAdimplencia { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.ModuloGeral
+{
+    public class UseConfiguracaoServicoDocsDTO
+    {
+        public string Hash { get; set; }
+    }
+}

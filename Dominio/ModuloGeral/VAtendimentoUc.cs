@@ -1,0 +1,15 @@
+namespace Dominio.ModuloGeral
+{
+    public class VAtendimentoUc
+    {
+        public long Id { get; set; }
+        public string RuasTipo { get; set; }
+        public string RuasNome { get; set; }
+        public int NumeroEndereco { get; set; }
+        public string MicroGeracao { get; set; }
+        public string TemAutoLeitura { get; set; }
+        public string Ligado { get; set; }
+        public int CodigoGrupoFat { get; set; }
+        public int CodigoMotivoDeslig { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Dominio.Usuarios
+{
+    public enum EnumSimNao
+    {
+        Nao = 0,
+        Sim = 1
+    }
+}

@@ -1,0 +1,7 @@
+namespace Dominio.Usuarios
+{
+    public class UcsAdicionaisUsuarioDTO
+    {
+        public long CodigoUc { get; set; }
+    }
+}
