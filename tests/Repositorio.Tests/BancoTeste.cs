@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Data.Sqlite;
 using Microsoft.EntityFrameworkCore;
 using Seldavio.NetCore.Repositorio.Base.Contextos;
@@ -6,7 +7,8 @@ using Seldavio.NetCore.Repositorio.Base.Contextos;
 namespace Repositorio.Tests
 {
     /// <summary>
-    /// ContextoBanco on a private SQLite database in memory, with the mapped tables created.
+    /// ContextoBanco on a private SQLite database in memory, with the mapped tables created and the
+    /// stand-in schema of the Oracle host's other tables applied.
     /// </summary>
     public sealed class BancoTeste : IDisposable
     {
@@ -17,6 +19,7 @@ namespace Repositorio.Tests
             _conexao.Open();
             Contexto = new ContextoBanco(new DbContextOptionsBuilder<Contexto>().UseSqlite(_conexao).Options);
             Contexto.Database.EnsureCreated();
+            Contexto.Database.ExecuteSqlRaw(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "esquema.sql")));
         }
 
         public ContextoBanco Contexto { get; }
