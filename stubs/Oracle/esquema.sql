@@ -1,3 +1,25 @@
 -- Stand-in schema, in plain SQLite DDL, of the Oracle host's tables and columns that the library's portable raw SQL reads or writes; applied after EnsureCreated() has made the mapped tables.
 create table dual (dummy text);
 insert into dual values ('X');
+
+-- Jobs 12-15 (RepUc): a unit's tickets, bills, nickname/contact/view data, scheduled shutdowns.
+-- Shared host tables (columns these jobs read or write):
+create table atendimento (idatendimento integer primary key, idatendimento_pai integer, data_inicial text, data_final text, tipo_atend_web text, procedente text, classificacao integer, subclassificacao integer, detalhe integer, iduc integer, idconsumidor integer);
+create table fatura (idcodfatura integer primary key, iduc integer, idconsumidor integer, ano_mes text, vcto text, valor_total numeric, pagto text, retificado text, tipo_calculo integer, motivo_baixa integer);
+alter table UC add column email text;
+alter table UC add column fone_celular text;
+alter table CONSUMIDOR add column nome text;
+-- Job 12: tickets with attachments.
+create table crm_desligamento (idatendimento integer, inscricao text);
+create table crm_uc_autoleitura (idatendimento integer, inscricao text);
+create table crm_troca_titularidade (idatendimento integer, inscricao_novo_consu text);
+-- Job 13: restrictions on issuing a bill copy.
+create table uc_trrestricao_corte (iduc integer, tipo text, permite_emissao_2via text);
+create table consumidor_trrestricao_corte (idconsumidor integer, tipo text, permite_emissao_2via text);
+create table fatura_restricao_corte (idcodfatura integer, situacao integer, permite_emissao_2via text);
+create table atendimento_config_aviso (classificacao integer, subclassificacao integer, detalhe integer, bloquear_emissao_2via text);
+-- Job 14: nickname and icon; the view V_ATENDIMENTO_UC stands here as a plain table.
+create table av_uc (iduc integer primary key, icone integer, apelido text);
+create table v_atendimento_uc (iduc integer, ruas_tipo text, ruas_nome text, numero_endereco integer, micro_geracao text, tem_auto_leitura text, ligado text, idgrupofat integer, idmotivodeslig integer);
+-- Job 15: shutdown notice settings.
+create table param_cod_sms (forma_envio_deslig integer, agrupa_envio_deslig text);
