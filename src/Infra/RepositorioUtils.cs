@@ -70,7 +70,7 @@ namespace Repositorio.Infra
                             return Convert.ToDecimal(rtn[0]);
                         }
 
-                        return rtn[0];
+                        return rtn.IsDBNull(0) ? 0 : rtn[0];
                     }
                     catch (Exception)
                     {
