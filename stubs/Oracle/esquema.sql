@@ -34,3 +34,26 @@ create table param_atendimento (idparametros integer primary key, idpostoatendim
 create table crm_atend_chatbot_web (idatend_chatbot integer, idatendimento integer);
 alter table SOLICITACOES add column IDPROCESSO integer;
 alter table SOLICITACOES add column IDSERVICO integer;
+
+-- Jobs 5 (RepUsuario.RecuperarUCsAntigaConsumidor), 6, 7, 8, 9, 11: company data and switches, integration settings,
+-- notifications, billing simulation.
+create table empresas (idempresa integer primary key, idcidade integer, nome text, inscricao text, cep text,
+                       bairro text, endereco text, numero_end text);
+create table cidades (idcidade integer primary key, nome text, uf text);
+create table param_com_outros (usa_digito_uc text);
+alter table PARAM_CRM add column USA_DENUNCIA_IRREG_AV_LOGIN text;
+alter table PARAM_CRM add column USA_DESLIGAMENTO_AV_LOGIN text;
+alter table PARAM_CRM add column USA_FALTA_ENERGIA_AV_LOGIN text;
+alter table PARAM_CRM add column USA_EXTRATO_LEITURAS_GD_AV text;
+alter table PARAM_CRM add column USA_TROCA_TITULARIDADE text;
+create table use_configuracaoservicodocs (hash text);
+create table use_usuarios (idusuario integer primary key, usuario text);
+create table use_usuarios_token_relatorio (idusuario integer, token text, datahora text);
+create table crm_config_uc_push (idsequencial integer primary key, iduc integer, sistema_operacional text, token text,
+                                 iddispositivo text);
+create table crm_notificacoes (idseqnotificacoes integer primary key, texto text, status text,
+                               idsequencial_cfg_uc integer, origem integer);
+alter table UC add column TIPO_MED_QH text;
+alter table UC add column COBRAR_QH text;
+alter table UC add column TRIBUTADO text;
+alter table FECHAMENTO_FATURAMENTO add column FECHADO text;
