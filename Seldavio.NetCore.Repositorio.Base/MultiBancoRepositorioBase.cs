@@ -48,9 +48,15 @@ namespace Seldavio.NetCore.Repositorio.Base
             return lista;
         }
 
+        /// <summary>
+        /// Runs the text unchanged (braces included) and returns the number of rows affected.
+        /// </summary>
         public static int Executar(this DbContext contexto, string sql)
         {
-            return contexto.Database.ExecuteSqlRaw(sql);
+            using (var cmd = CriarComando(contexto, sql))
+            {
+                return cmd.ExecuteNonQuery();
+            }
         }
 
         /// <summary>

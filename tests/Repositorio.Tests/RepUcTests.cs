@@ -140,11 +140,11 @@ namespace Repositorio.Tests
                 5L, "R", "Das Flores", 10, "N", "S", "S", 3, 0, 6L, "AV", "Brasil", 200, "S", "N", "N", 4, 2);
             var rep = new RepUc(banco.Contexto);
 
-            rep.SalvarAvUc(new AvUcDTO { CodigoUc = 5, Icone = 2, Apelido = "Casa" });
+            rep.SalvarAvUc(new AvUcDTO { CodigoUc = 5, Icone = 2, Apelido = "Casa {praia}" });
             rep.SalvarAvUc(new AvUcDTO { CodigoUc = 6, Icone = 3, Apelido = "Loja d'Ana" });
 
             var apelidos = rep.RecuperarAvUc(new List<long> { 5, 6 }).OrderBy(a => a.CodigoUc).ToList();
-            Assert.Equal(new[] { (5L, 2, "Casa"), (6L, 3, "Loja d'Ana") }, apelidos.Select(a => (a.CodigoUc, a.Icone, a.Apelido)));
+            Assert.Equal(new[] { (5L, 2, "Casa {praia}"), (6L, 3, "Loja d'Ana") }, apelidos.Select(a => (a.CodigoUc, a.Icone, a.Apelido)));
 
             var contato = rep.BuscarDadosUcFaleConosco(6);
             Assert.Equal(("Ana Souza", "ana@loja.br", "65996"), (contato.NomeRequerente, contato.EmailRequerente, contato.FoneCelular));
