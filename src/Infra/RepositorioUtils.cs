@@ -177,9 +177,9 @@ namespace Repositorio.Infra
 
                             if (propriedade != null)
                             {
-                                // DBNull becomes null. For numeric and bool properties Convert
-                                // then turns null into 0 or false, so nullable properties never
-                                // receive null.
+                                // DBNull becomes null. For numeric, bool and enum properties
+                                // Convert then turns null into 0 or false, so nullable properties
+                                // never receive null.
                                 var valorObjeto = (rtn.IsDBNull(coluna)) ? null : rtn[coluna];
 
                                 var valorConvertido = (propriedade.PropertyType == typeof(int) || propriedade.PropertyType == typeof(int?))
@@ -193,7 +193,7 @@ namespace Repositorio.Infra
                                                 : (propriedade.PropertyType == typeof(bool) || propriedade.PropertyType == typeof(bool?))
                                                     ? Convert.ToBoolean(valorObjeto)
                                                     : (propriedade.PropertyType.IsEnum)
-                                                        ? valorObjeto.GetHashCode()
+                                                        ? Convert.ToInt32(valorObjeto)
                                                         : valorObjeto;
 
                                 propriedade.SetValue(umaEntidade, valorConvertido);

@@ -55,14 +55,17 @@ namespace Repositorio.Tests
             var linhas = banco.Contexto.SqlAlternativeQuery<Linha>(
                 @"select 9 as ID, 3 as NUMERO, 20 as codigo, 1.5 as Valor, 1 as ativo, 1 as situacao, 'um' as nome, 'x' as sobra
                   union all
-                  select 9, null, @codigo, 4, 0, 0, null, 'y'",
+                  select 9, null, @codigo, 4, 0, null, null, 'y'
+                  union all
+                  select 9, 5, 22, 0, 0, 1.0, 'três', 'z'",
                 new SqliteParameter("@codigo", 21L));
 
-            Assert.Equal(2, linhas.Count);
+            Assert.Equal(3, linhas.Count);
             Assert.Equal((0, (int?)3, 20L, 1.5m, true, EnumSimNao.Sim, "um"),
                 (linhas[0].Id, linhas[0].Numero, linhas[0].Codigo, linhas[0].Valor, linhas[0].Ativo, linhas[0].Situacao, linhas[0].Nome));
             Assert.Equal(((int?)0, 21L, 4m, false, EnumSimNao.Nao, (string)null),
                 (linhas[1].Numero, linhas[1].Codigo, linhas[1].Valor, linhas[1].Ativo, linhas[1].Situacao, linhas[1].Nome));
+            Assert.Equal(EnumSimNao.Sim, linhas[2].Situacao);
         }
     }
 }
