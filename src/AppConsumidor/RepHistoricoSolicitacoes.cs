@@ -94,12 +94,11 @@ namespace Repositorio.AppConsumidor
 
                 if (listaSolicitacoes != null)
                 {
-                    // The cast to int requires each request to have a service record; a missing
-                    // one makes the conversion fail.
+                    // A request with no service record yet has CodigoAtendimento 0.
                     dTOResult = listaSolicitacoes.Select(x => new HistoricoSolicitacoesDTO
                     {
                         CodigoSolicitacao = x.CodigoSolicitacao,
-                        CodigoAtendimento = (int)x.CodigoAtendimento,
+                        CodigoAtendimento = x.CodigoAtendimento ?? 0,
                         CodigoUc = x.CodigoUc,
                         Requerente = x.Requerente,
                         NomeServico = x.NomeServico,
