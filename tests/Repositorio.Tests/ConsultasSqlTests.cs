@@ -39,7 +39,7 @@ namespace Repositorio.Tests
                 p.SetValue(param, "N");
             }
             param.UsaSolfornecAv = "S";
-            param.CorPrimeiraAv = "A";
+            param.CorPrimeiraAv = "#1A5FB4";
             banco.Contexto.Add(param);
             banco.Contexto.SaveChanges();
             Sql(banco, "update param_crm set usa_troca_titularidade = {0}, usa_falta_energia_av_login = {1}", "S", "N");
@@ -53,7 +53,7 @@ namespace Repositorio.Tests
 
             Assert.Equal(("Energia SA", "123", "45", "Campo Grande", "MS"),
                 (info.Nome, info.Inscricao, info.NumeroEnd, info.CidadeNome, info.Uf));
-            Assert.Equal(("S", "N", "A", "S", "S", "N"),
+            Assert.Equal(("S", "N", "#1A5FB4", "S", "S", "N"),
                 (info.UsaSolfornec, info.UsaOutros, info.CorPrimeiraAv, info.UsaDigitoUc, info.UsaTrocaTitularidade, info.UsaFaltaEnergiaAvLogin));
         }
 

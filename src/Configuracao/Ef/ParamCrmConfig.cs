@@ -72,27 +72,26 @@ namespace Repositorio.Configuracao.Ef
 
             builder.Property(x => x.Id).HasColumnName("IDPARAM").IsRequired();
 
-            // The Cor columns are also limited to one character. Each one holds a one-character
-            // code rather than a longer colour text, and anything longer will not fit the column.
-            builder.Property(x => x.CorContrasteAv).HasColumnName("COR_CONTRASTE_AV").HasMaxLength(1).IsRequired();
+            // Each Cor column holds a colour in hexadecimal form, such as #1A5FB4: seven characters.
+            builder.Property(x => x.CorContrasteAv).HasColumnName("COR_CONTRASTE_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorPrimeiraAv).HasColumnName("COR_PRIMEIRA_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorPrimeiraAv).HasColumnName("COR_PRIMEIRA_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorSegunda1Av).HasColumnName("COR_SEGUNDA_1_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorSegunda1Av).HasColumnName("COR_SEGUNDA_1_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorSegunda2Av).HasColumnName("COR_SEGUNDA_2_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorSegunda2Av).HasColumnName("COR_SEGUNDA_2_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorTerceiraAv).HasColumnName("COR_TERCEIRA_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorTerceiraAv).HasColumnName("COR_TERCEIRA_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorInformacaoAv).HasColumnName("COR_INFORMACAO_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorInformacaoAv).HasColumnName("COR_INFORMACAO_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorTextoAv).HasColumnName("COR_TEXTO_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorTextoAv).HasColumnName("COR_TEXTO_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorTexto2Av).HasColumnName("COR_TEXTO2_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorTexto2Av).HasColumnName("COR_TEXTO2_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorAvisoAv).HasColumnName("COR_AVISO_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorAvisoAv).HasColumnName("COR_AVISO_AV").HasMaxLength(7).IsRequired();
 
-            builder.Property(x => x.CorErroAv).HasColumnName("COR_ERRO_AV").HasMaxLength(1).IsRequired();
+            builder.Property(x => x.CorErroAv).HasColumnName("COR_ERRO_AV").HasMaxLength(7).IsRequired();
 
             builder.Property(x => x.ExibirMsgRemocaoPostesAv).HasColumnName("EXIBIR_MSG_REMOCAO_POSTES_AV").HasMaxLength(1).IsRequired();
 
