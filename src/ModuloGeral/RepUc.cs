@@ -32,6 +32,7 @@ namespace Repositorio.ModuloGeral
             var codigosAtendimentos = RecuperarAtendimentosServicosSolicitados(dto).Select(x => x.CodigoAtendimento).ToList();
 
             var listaRetServicosDTos = new List<RetServicosDTO>();
+            var listaTodosServicos = new List<RetServicosDTO>();
             
             if (codigosAtendimentos.Any())
             {
@@ -122,6 +123,7 @@ namespace Repositorio.ModuloGeral
                 }
 
                 IQueryable<RetServicosDTO> consulta = DbContextHelper.SqlQuery<RetServicosDTO>(_contexto, sql + filtroAdicional).OrderByDescending(x => x.DataAbertura).AsQueryable();
+                listaTodosServicos.AddRange(consulta);
 
                 if (dto.Pagina.HasValue)
                 {
@@ -142,8 +144,10 @@ namespace Repositorio.ModuloGeral
 
             listaRetServicosDTos = listaRetServicosDTos.OrderByDescending(x => x.DataAbertura).ToList();
 
-            int total = listaRetServicosDTos.Count();
-            int pendentes = listaRetServicosDTos.Where(p => p.Status != "C" && p.Status != "N" && p.Status != "X" && p.Status != "Cancelado" && p.Status != "Não se aplica" && p.Status != "Reprovado").Count();
+            // Total and Pendentes count every ticket, not only the page's, plus the requests added above.
+            listaTodosServicos = listaTodosServicos.Union(listaRetServicosDTos).ToList();
+            int total = listaTodosServicos.Count();
+            int pendentes = listaTodosServicos.Where(p => p.Status != "C" && p.Status != "N" && p.Status != "X" && p.Status != "Cancelado" && p.Status != "Não se aplica" && p.Status != "Reprovado").Count();
 
             return new RetServicosSolicitadosDTO
             {
