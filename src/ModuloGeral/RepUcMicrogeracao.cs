@@ -336,7 +336,7 @@ namespace Repositorio.ModuloGeral
                                                              SUM(CASE WHEN acao = 'S' THEN qtde_kwh ELSE -qtde_kwh END)
                                                                  OVER (PARTITION BY canal ORDER BY datahora, idsequencial
                                                                      ROWS BETWEEN UNBOUNDED PRECEDING AND CURRENT ROW) AS saldo_canal,
-                                                             ROW_NUMBER() OVER (PARTITION BY canal ORDER BY idsequencial DESC) AS rownumber
+                                                             ROW_NUMBER() OVER (PARTITION BY canal ORDER BY datahora DESC, idsequencial DESC) AS rownumber
                                                         FROM uc_microgeracao_historico umh JOIN 
                                                              uc ON uc.iduc = umh.iduc AND uc.idconsumidor = umh.idconsumidor
                                                        WHERE uc.iduc = {codigoUc}) 
@@ -349,9 +349,10 @@ namespace Repositorio.ModuloGeral
         public DadosSaldoGd BuscaDadosSaldoGdVincPorCompetencia(long? codigoUc, DateTime anoMes)
         {
             // Returns per-channel generation-month balances as of anoMes for the unit linked as
-            // iduc_vinc. The consumer passed is the generating unit's, not the linked unit's. The
-            // date is sent day-month-year so the day part of anoMes is kept, which means callers
-            // should pass the first of the month if the function expects a month.
+            // iduc_vinc, with the linked unit's own consumer; the transition group is the
+            // generating unit's. The date is sent day-month-year so the day part of anoMes is
+            // kept, which means callers should pass the first of the month if the function expects
+            // a month.
             string ConsultaSaldoGd =$@"select pkg_microgeracao_leit.F_traz_saldo_kwh_geracao_mes(uc_microgeracao_vinc.iduc_vinc,
                                                                                            uc.idconsumidor,
                                                                                            0, 
@@ -379,7 +380,7 @@ namespace Repositorio.ModuloGeral
                                                                                            uc_microgeracao.grupo_transicao_lei_14300) as SaldoKwhIrrig                                                                                                                                                                                                                                                                                       
                                         from uc_microgeracao_vinc join
                                              uc_microgeracao on (uc_microgeracao.iduc = uc_microgeracao_vinc.IDUC_MICROGERADORA) join
-                                             uc on (uc.iduc = uc_microgeracao.iduc)
+                                             uc on (uc.iduc = uc_microgeracao_vinc.iduc_vinc)
                                        where uc_microgeracao_vinc.iduc_vinc = {codigoUc}";
 
             return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().AsQueryable().ToList().FirstOrDefault();
