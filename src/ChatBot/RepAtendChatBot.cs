@@ -170,8 +170,8 @@ namespace Repositorio.ChatBot
         public DadosCalendarioLeituraChatBotDTO RecuperaDadosInformarAutoLeitura(long codigoUc)
         {
             // The calendar is resolved from the unit's billing attributes for the current month.
-            // Only entries from the start of the current month onward are considered. Without
-            // ordering, the first matching row is not guaranteed to be the nearest reading date.
+            // Only entries from the start of the current month onward are considered, earliest
+            // month first, so the first row is the next reading date.
             // The result is null when the unit has no calendar entry.
             string sql = string.Format(@"select calendario_leitura_mensal.leitura as ProximaLeitura,
                                              cast(uc.leitura_atual_kwh as number)as LeituraAtualKwh
@@ -186,7 +186,8 @@ namespace Repositorio.ChatBot
                                                                             TRUNC (SYSDATE, 'mm'),
                                                                             uc.idlocalentrega)
                                         and iduc = {0}                                        
-                                        and COMPETENCIA >= TRUNC (SYSDATE, 'mm')", codigoUc);
+                                        and COMPETENCIA >= TRUNC (SYSDATE, 'mm')
+                                      order by COMPETENCIA", codigoUc);
             return _contexto.SqlQuery<DadosCalendarioLeituraChatBotDTO>(sql).FirstOrDefault();
         }
 
@@ -382,9 +383,8 @@ namespace Repositorio.ChatBot
 
             OracleParameter anUC = new OracleParameter("anUC", OracleDbType.Number, dto.CodigoUc, ParameterDirection.Input);
             OracleParameter anEquipeWeb = new OracleParameter("anEquipeWeb", OracleDbType.Number, dto.CodigoEquipeAtendimentoWeb, ParameterDirection.Input);
-            // The date is sent as a "dd/MM/yyyy" string, so only the day reaches the procedure.
-            // The time of day from DataHoraGeracao is dropped.
-            OracleParameter adDataHora = new OracleParameter("adDataHora", OracleDbType.Date, dto.DataHoraGeracao.ToString("dd/MM/yyyy"), ParameterDirection.Input);
+            // The date and time of DataHoraGeracao are sent as a DateTime.
+            OracleParameter adDataHora = new OracleParameter("adDataHora", OracleDbType.Date, dto.DataHoraGeracao, ParameterDirection.Input);
             OracleParameter anTipoReligacao = new OracleParameter("anTipoReligacao", OracleDbType.Number, dto.TipoReligacao.GetHashCode(), ParameterDirection.Input);
             OracleParameter anProcesso = new OracleParameter("anProcesso", OracleDbType.Number)
             {
@@ -554,10 +554,9 @@ namespace Repositorio.ChatBot
             OracleParameter asfone_requerente = new OracleParameter("asfone_requerente", OracleDbType.VarChar, dto.FoneRequerente, ParameterDirection.Input);
             OracleParameter asserico_sem_uc = new OracleParameter("asserico_sem_uc", OracleDbType.VarChar, dto.ServicoSemUC, ParameterDirection.Input);
             OracleParameter anpostoatendimento = new OracleParameter("anpostoatendimento", OracleDbType.Number, dto.CodigoPostoAtendimento, ParameterDirection.Input);
-            // Both dates are sent as "dd/MM/yyyy" strings, so any time part of DataInicial and
-            // DataFinal is lost.
-            OracleParameter adtinicial = new OracleParameter("adtinicial", OracleDbType.Date, dto.DataInicial.ToString("dd/MM/yyyy"), ParameterDirection.Input);
-            OracleParameter adtfinal = new OracleParameter("adtfinal", OracleDbType.Date, dto.DataFinal.ToString("dd/MM/yyyy"), ParameterDirection.Input);
+            // Both dates are sent as DateTime values, with their time of day.
+            OracleParameter adtinicial = new OracleParameter("adtinicial", OracleDbType.Date, dto.DataInicial, ParameterDirection.Input);
+            OracleParameter adtfinal = new OracleParameter("adtfinal", OracleDbType.Date, dto.DataFinal, ParameterDirection.Input);
 
             OracleParameter anatendimento = new OracleParameter("anatendimento", OracleDbType.Number)
             {
