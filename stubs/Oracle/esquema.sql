@@ -2,7 +2,7 @@
 create table dual (dummy text);
 insert into dual values ('X');
 
--- Host tables and columns several jobs share: tickets, bills, units, consumers.
+-- Host tables and columns shared by several repositories: tickets, bills, units, consumers.
 create table atendimento (idatendimento integer primary key, idatendimento_pai integer, data_inicial text, data_final text, tipo_atend_web text, procedente text, classificacao integer, subclassificacao integer, detalhe integer, iduc integer, idconsumidor integer);
 create table fatura (idcodfatura integer primary key, iduc integer, idconsumidor integer, numero_fiscal integer, ano_mes text, vcto text, valor_total numeric, pagto text, motivo_baixa integer, idcalculo integer, tipo_calculo integer, retificado text, refaturamento integer);
 alter table UC add column FONE text;
@@ -10,23 +10,23 @@ alter table UC add column FONE_CELULAR text;
 alter table UC add column EMAIL text;
 alter table CONSUMIDOR add column NOME text;
 
--- Jobs 12-15 (RepUc): a unit's tickets, bills, nickname/contact/view data, scheduled shutdowns.
--- Job 12: tickets with attachments.
+-- RepUc: a unit's tickets, bills, nickname/contact/view data, scheduled shutdowns.
+-- Tickets with attachments.
 create table crm_desligamento (idatendimento integer, inscricao text);
 create table crm_uc_autoleitura (idatendimento integer, inscricao text);
 create table crm_troca_titularidade (idatendimento integer, inscricao_novo_consu text);
--- Job 13: restrictions on issuing a bill copy.
+-- Restrictions on issuing a bill copy.
 create table uc_trrestricao_corte (iduc integer, tipo text, permite_emissao_2via text);
 create table consumidor_trrestricao_corte (idconsumidor integer, tipo text, permite_emissao_2via text);
 create table fatura_restricao_corte (idcodfatura integer, situacao integer, permite_emissao_2via text);
 create table atendimento_config_aviso (classificacao integer, subclassificacao integer, detalhe integer, bloquear_emissao_2via text);
--- Job 14: nickname and icon; the view V_ATENDIMENTO_UC stands here as a plain table.
+-- Nickname and icon; the view V_ATENDIMENTO_UC stands here as a plain table.
 create table av_uc (iduc integer primary key, icone integer, apelido text);
 create table v_atendimento_uc (iduc integer, ruas_tipo text, ruas_nome text, numero_endereco integer, micro_geracao text, tem_auto_leitura text, ligado text, idgrupofat integer, idmotivodeslig integer);
--- Job 15: shutdown notice settings.
+-- Shutdown notice settings.
 create table param_cod_sms (forma_envio_deslig integer, agrupa_envio_deslig text);
 
--- Job 17 (chatbot, RepAtendChatBot): Pix, reconnection, tickets.
+-- Chatbot (RepAtendChatBot): Pix, reconnection, tickets.
 create table fatura_pix (idcodfatura integer, emvqrcode text);
 create table calculo_dados (idcalculo integer primary key, tipo_calculo integer);
 create table religacoes (iduc integer, data text, urgencia text, situacao integer);
@@ -35,8 +35,8 @@ create table crm_atend_chatbot_web (idatend_chatbot integer, idatendimento integ
 alter table SOLICITACOES add column IDPROCESSO integer;
 alter table SOLICITACOES add column IDSERVICO integer;
 
--- Jobs 5 (RepUsuario.RecuperarUCsAntigaConsumidor), 6, 7, 8, 9, 11: company data and switches, integration settings,
--- notifications, billing simulation.
+-- RepUsuario.RecuperarUCsAntigaConsumidor, company data and switches, integration settings, notifications,
+-- billing simulation, adhesion contracts.
 create table empresas (idempresa integer primary key, idcidade integer, nome text, inscricao text, cep text,
                        bairro text, endereco text, numero_end text);
 create table cidades (idcidade integer primary key, nome text, uf text);
