@@ -19,7 +19,7 @@ namespace Repositorio.ModuloGeral
 
         public override string Sequence() { return string.Empty; }
 
-        public void GeraIdCrm2Via(CrmUcAdd obj)
+        public void GeraIdCrmUcAdd(CrmUcAdd obj)
         {
             var idCrmBanco = 0;
             
@@ -47,7 +47,7 @@ namespace Repositorio.ModuloGeral
 
         public override void Inserir(CrmUcAdd obj)
         {
-            GeraIdCrm2Via(obj);
+            GeraIdCrmUcAdd(obj);
             base.Inserir(obj);
         }
     }

@@ -17,7 +17,7 @@ namespace Repositorio.ModuloGeral
 
         public override string Sequence() { return string.Empty; }
 
-        public void GeraIdSolicitacaoFornecimento(LogConexao obj)
+        public void GeraIdLogConexao(LogConexao obj)
         {
             var idCrmBanco = 0;
             
@@ -45,7 +45,7 @@ namespace Repositorio.ModuloGeral
 
          public override void Inserir(Dominio.ModuloGeral.LogConexao obj)
         {
-            GeraIdSolicitacaoFornecimento(obj);
+            GeraIdLogConexao(obj);
             base.Inserir(obj);
         }
     }
