@@ -36,12 +36,12 @@ namespace Repositorio.AppConsumidor
         {
             try
             {
-                DateTime dataFinal = DateTime.Today.AddYears(-qtdAnos);
+                DateTime dataInicial = DateTime.Today.AddYears(-qtdAnos);
                 // Only month and year are sent, so the lower bound is the first day of that month.
-                string _dataFinal = qtdAnos == 1 ? $">= (TO_DATE('{dataFinal.ToString("MM/yyyy")}', 'MM/yyyy'))" : $">= (TO_DATE('{dataFinal.ToString("MM/yyyy")}', 'MM/yyyy'))";
-                string codConsumidor = "";
+                string filtroCompetencia = qtdAnos == 1 ? $">= (TO_DATE('{dataInicial.ToString("MM/yyyy")}', 'MM/yyyy'))" : $">= (TO_DATE('{dataInicial.ToString("MM/yyyy")}', 'MM/yyyy'))";
+                string filtroConsumidor = "";
 
-                if (codigoConsumidor != 0) { codConsumidor = string.Format("AND F.IDCONSUMIDOR = {0}", codigoConsumidor); }
+                if (codigoConsumidor != 0) { filtroConsumidor = string.Format("AND F.IDCONSUMIDOR = {0}", codigoConsumidor); }
                                                                                                                                                         
                 // Group B bills use the measured kWh. Other groups add the peak, off-peak and
                 // irrigation quantities from the optional group A calculation. Only non-rectified
@@ -66,16 +66,16 @@ namespace Repositorio.AppConsumidor
                                              AND C.IDUC = {0}
                                              AND C.ANO_MES_ORIGINAL {1}
                                              {2}
-                                           ORDER BY C.ANO_MES_ORIGINAL DESC", codigoUc, _dataFinal, codConsumidor);
+                                           ORDER BY C.ANO_MES_ORIGINAL DESC", codigoUc, filtroCompetencia, filtroConsumidor);
 
                 var listaConsumo = MultiBancoRepositorioBase.SqlQuery<HistoricoDeConsumoDTO>(_contexto, aux).ToList();
-                List<HistoricoDeConsumoDTO> dTOResult = new List<HistoricoDeConsumoDTO>();
+                List<HistoricoDeConsumoDTO> resultado = new List<HistoricoDeConsumoDTO>();
 
                 if (listaConsumo != null)
                 {
                     // Only year, competencia, kWh and reading are copied; the unit and consumer
                     // columns are dropped from the result.
-                    dTOResult = listaConsumo.Select(x => new HistoricoDeConsumoDTO
+                    resultado = listaConsumo.Select(x => new HistoricoDeConsumoDTO
                     {
                         Ano = x.Ano,
                         Competencia = x.Competencia,
@@ -86,10 +86,10 @@ namespace Repositorio.AppConsumidor
                 }
                 else
                 {
-                    dTOResult = new List<HistoricoDeConsumoDTO>();                    
+                    resultado = new List<HistoricoDeConsumoDTO>();                    
                 }
                 
-                return dTOResult;
+                return resultado;
 
 
             }

@@ -90,12 +90,12 @@ namespace Repositorio.AppConsumidor
 
                 var listaSolicitacoes = MultiBancoRepositorioBase.SqlQuery<HistoricoSolicitacoes>(_contexto, aux).ToList();
 
-                List<HistoricoSolicitacoesDTO> dTOResult = new List<HistoricoSolicitacoesDTO>();
+                List<HistoricoSolicitacoesDTO> resultado = new List<HistoricoSolicitacoesDTO>();
 
                 if (listaSolicitacoes != null)
                 {
                     // A request with no service record yet has CodigoAtendimento 0.
-                    dTOResult = listaSolicitacoes.Select(x => new HistoricoSolicitacoesDTO
+                    resultado = listaSolicitacoes.Select(x => new HistoricoSolicitacoesDTO
                     {
                         CodigoSolicitacao = x.CodigoSolicitacao,
                         CodigoAtendimento = x.CodigoAtendimento ?? 0,
@@ -110,10 +110,10 @@ namespace Repositorio.AppConsumidor
                 }
                 else
                 {
-                    dTOResult = new List<HistoricoSolicitacoesDTO>();
+                    resultado = new List<HistoricoSolicitacoesDTO>();
                 }
 
-                return dTOResult;
+                return resultado;
             }
             catch (Exception ex)
             {

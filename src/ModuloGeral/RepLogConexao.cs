@@ -19,27 +19,27 @@ namespace Repositorio.ModuloGeral
 
         public void GeraIdLogConexao(LogConexao obj)
         {
-            var idCrmBanco = 0;
+            var idBanco = 0;
             
             if(_contexto.Set<LogConexao>().AsNoTracking().Any())
             {
-                idCrmBanco = _contexto.Set<LogConexao>().AsNoTracking().Max(p => p.Id);
+                idBanco = _contexto.Set<LogConexao>().AsNoTracking().Max(p => p.Id);
             }
 
-            var idCrmLocal = 0;
+            var idLocal = 0;
 
             if (_contexto.Set<LogConexao>().Local.Any())
             {
-                idCrmLocal = _contexto.Set<LogConexao>().Local.Max(p => p.Id);
+                idLocal = _contexto.Set<LogConexao>().Local.Max(p => p.Id);
             }
 
-            if (idCrmBanco > idCrmLocal)
+            if (idBanco > idLocal)
             {
-                obj.Id = idCrmBanco + 1;
+                obj.Id = idBanco + 1;
             }
             else
             {
-                obj.Id = idCrmLocal + 1;
+                obj.Id = idLocal + 1;
             }
         }
 

@@ -31,13 +31,13 @@ namespace Repositorio.ModuloGeral
             var sqlHash = $@"select hash as {nameof(UseConfiguracaoServicoDocsDTO.Hash)}
                                         from use_configuracaoservicodocs";
 
-            var hash = _contexto.SqlQuery<UseConfiguracaoServicoDocsDTO>(sqlHash).FirstOrDefault();
-            if (hash == null)
+            var configuracao = _contexto.SqlQuery<UseConfiguracaoServicoDocsDTO>(sqlHash).FirstOrDefault();
+            if (configuracao == null)
             {
                 throw new Exception("Erro ao ler Hash de configuração do Integração DOCS.");
             }
 
-            return hash.Hash;
+            return configuracao.Hash;
         }
 
         /// <summary>

@@ -19,17 +19,17 @@ namespace Repositorio.Usuarios
 
         public string RecuperarTokenRedefinirSenha(string email)
         {
-            var senhaEnc = Recuperar()
+            var tokenRedefinicaoSenha = Recuperar()
                 .Where(x => x.Email == email && x.Ativo == EnumSimNao.Sim && x.EmailVerificado == "S")
                 .Select(x => x.TokenRedefinicaoSenha)
                 .FirstOrDefault();
 
-            if (string.IsNullOrEmpty(senhaEnc))
+            if (string.IsNullOrEmpty(tokenRedefinicaoSenha))
             {
                 return string.Empty;
             }
 
-            return senhaEnc;
+            return tokenRedefinicaoSenha;
         }
 
         public void RedefinirSenha(Usuario usuario, string senha)

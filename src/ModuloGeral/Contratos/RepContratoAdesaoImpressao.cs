@@ -43,25 +43,25 @@ namespace Repositorio.ModuloGeral.Contratos
         /// </summary>
         public void GeraIdContratoAdesaoImpressao(ContratoAdesaoImpressao obj)
         {
-            var lIdBanco = 0;
+            var idBanco = 0;
             if (_contexto.Set<ContratoAdesaoImpressao>().AsNoTracking().Any())
             {
-                lIdBanco = _contexto.Set<ContratoAdesaoImpressao>().AsNoTracking().Max(p => p.Id);
+                idBanco = _contexto.Set<ContratoAdesaoImpressao>().AsNoTracking().Max(p => p.Id);
             }
 
-            var lIdLocal = 0;
+            var idLocal = 0;
             if (_contexto.Set<ContratoAdesaoImpressao>().Local.Any())
             {
-                lIdLocal = _contexto.Set<ContratoAdesaoImpressao>().Local.Max(p => p.Id);
+                idLocal = _contexto.Set<ContratoAdesaoImpressao>().Local.Max(p => p.Id);
             }
 
-            if (lIdBanco > lIdLocal)
+            if (idBanco > idLocal)
             {
-                obj.Id = lIdBanco + 1;
+                obj.Id = idBanco + 1;
             }
             else
             {
-                obj.Id = lIdLocal + 1;
+                obj.Id = idLocal + 1;
             }
         }
 
@@ -117,14 +117,14 @@ namespace Repositorio.ModuloGeral.Contratos
         /// </summary>
         public void AtualizarAtendimentoImpressaoContratoAneel(AtualizarAtendimentoImpressaoContratoAneelDTO dto)
         {
-            var dataInicialAtentimentoPai = _repUc.TrazDataInicialAtendimento(dto.CodigoAtendimentoPai);
+            var dataInicialAtendimentoPai = _repUc.TrazDataInicialAtendimento(dto.CodigoAtendimentoPai);
 
             // ExecuteSqlInterpolated turns each interpolated value into a parameter; the date goes
             // as text and to_date parses it with the matching format.
             _contexto.Database.ExecuteSqlInterpolated(
                 $@"update atendimento
                       set iduc = {dto.CodigoUc},
-                          data_inicial = to_date({dataInicialAtentimentoPai.ToString("dd/MM/yyyy HH:mm:ss")},'dd/mm/yyyy hh24:mi:ss'),
+                          data_inicial = to_date({dataInicialAtendimentoPai.ToString("dd/MM/yyyy HH:mm:ss")},'dd/mm/yyyy hh24:mi:ss'),
                           descricao = {dto.Descricao},
                           procedente = {Convert.ToString(dto.Procedente)},
                           classificacao = {dto.Classificacao},
