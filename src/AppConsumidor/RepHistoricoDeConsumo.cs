@@ -38,7 +38,7 @@ namespace Repositorio.AppConsumidor
             {
                 DateTime dataInicial = DateTime.Today.AddYears(-qtdAnos);
                 // Only month and year are sent, so the lower bound is the first day of that month.
-                string filtroCompetencia = qtdAnos == 1 ? $">= (TO_DATE('{dataInicial.ToString("MM/yyyy")}', 'MM/yyyy'))" : $">= (TO_DATE('{dataInicial.ToString("MM/yyyy")}', 'MM/yyyy'))";
+                string filtroCompetencia = $">= (TO_DATE('{dataInicial.ToString("MM/yyyy")}', 'MM/yyyy'))";
                 string filtroConsumidor = "";
 
                 if (codigoConsumidor != 0) { filtroConsumidor = string.Format("AND F.IDCONSUMIDOR = {0}", codigoConsumidor); }
@@ -79,8 +79,8 @@ namespace Repositorio.AppConsumidor
                     {
                         Ano = x.Ano,
                         Competencia = x.Competencia,
-                        KwhReal = Convert.ToDecimal(x.KwhReal),
-                        LeituraLida = Convert.ToDouble(x.LeituraLida),
+                        KwhReal = x.KwhReal,
+                        LeituraLida = x.LeituraLida,
                     }).ToList();
 
                 }

@@ -104,7 +104,7 @@ namespace Repositorio.ChatBot
                 Nome = data.Nome,
                 Inscricao = data.Inscricao,
                 Endereco = data.Endereco,
-                Ligada = data.Ligada.Equals("S") ? true : false,
+                Ligada = data.Ligada.Equals("S"),
                 CortadaFaltaPagto = data.CortadaFaltaPagto == 1,
                 TemAutoLeitura = data.TemAutoLeitura == 1,
                 QuedaEnergiaAberta = data.QuedaEnergiaAberta == 1,
@@ -274,8 +274,8 @@ namespace Repositorio.ChatBot
                 _contexto.Database.ExecuteSqlRaw(queryPrazoReliga, anUC, adDataInicioNormal, adDataInicioUrgente, adPrazoReligacaoNormal, adPrazoReligacaoUrgente);
 
                 // tratando nulos
-                adPrazoReligacaoNormal.Value  = DBNull.Value.Equals(adPrazoReligacaoNormal.Value) is true ? new DateTime(1900, 1, 1) : adPrazoReligacaoNormal.Value;
-                adPrazoReligacaoUrgente.Value = DBNull.Value.Equals(adPrazoReligacaoUrgente.Value) is true ? new DateTime(1900, 1, 1) : adPrazoReligacaoUrgente.Value;
+                adPrazoReligacaoNormal.Value  = DBNull.Value.Equals(adPrazoReligacaoNormal.Value) ? new DateTime(1900, 1, 1) : adPrazoReligacaoNormal.Value;
+                adPrazoReligacaoUrgente.Value = DBNull.Value.Equals(adPrazoReligacaoUrgente.Value) ? new DateTime(1900, 1, 1) : adPrazoReligacaoUrgente.Value;
 
                 // An urgency flag of "S" selects the urgent deadline. Any other value, null
                 // included, falls back to the normal deadline, so a new urgency code would be read
@@ -313,11 +313,11 @@ namespace Repositorio.ChatBot
             _contexto.Database.ExecuteSqlRaw(queryPermReliga, anUC, acAutorizada, avMsg);
 
             // tratando nulos
-            acAutorizada.Value  = DBNull.Value.Equals(acAutorizada.Value) is true ? 'N' : acAutorizada.Value;
-            avMsg.Value         = DBNull.Value.Equals(avMsg.Value) is true ? ' ' : avMsg.Value;
+            acAutorizada.Value  = DBNull.Value.Equals(acAutorizada.Value) ? 'N' : acAutorizada.Value;
+            avMsg.Value         = DBNull.Value.Equals(avMsg.Value) ? ' ' : avMsg.Value;
 
             // Only the exact text "S" allows reconnection on trust. Any other code denies it.
-            retReligConf.UcPodeReligarEmConfianca = Convert.ToString(acAutorizada.Value) == "S" ? true : false;
+            retReligConf.UcPodeReligarEmConfianca = Convert.ToString(acAutorizada.Value) == "S";
             retReligConf.Msg                      = Convert.ToString(avMsg.Value);
 
             return retReligConf;
@@ -358,10 +358,10 @@ namespace Repositorio.ChatBot
                 adPrazoReligacaoUrgente);
 
             // tratando nulos
-            anValorReligacaoNormal.Value      = DBNull.Value.Equals(anValorReligacaoNormal.Value) is true ? 0.00m : anValorReligacaoNormal.Value;
-            anValorReligacaoUrgente.Value     = DBNull.Value.Equals(anValorReligacaoUrgente.Value) is true ? 0.00m : anValorReligacaoUrgente.Value;
-            adPrazoReligacaoNormal.Value      = DBNull.Value.Equals(adPrazoReligacaoNormal.Value) is true ? new DateTime(1900, 1, 1) : adPrazoReligacaoNormal.Value;
-            adPrazoReligacaoUrgente.Value     = DBNull.Value.Equals(adPrazoReligacaoUrgente.Value) is true ? new DateTime(1900, 1, 1) : adPrazoReligacaoUrgente.Value;
+            anValorReligacaoNormal.Value      = DBNull.Value.Equals(anValorReligacaoNormal.Value) ? 0.00m : anValorReligacaoNormal.Value;
+            anValorReligacaoUrgente.Value     = DBNull.Value.Equals(anValorReligacaoUrgente.Value) ? 0.00m : anValorReligacaoUrgente.Value;
+            adPrazoReligacaoNormal.Value      = DBNull.Value.Equals(adPrazoReligacaoNormal.Value) ? new DateTime(1900, 1, 1) : adPrazoReligacaoNormal.Value;
+            adPrazoReligacaoUrgente.Value     = DBNull.Value.Equals(adPrazoReligacaoUrgente.Value) ? new DateTime(1900, 1, 1) : adPrazoReligacaoUrgente.Value;
 
             retDadosReligDto.ValorReligacaoNormal      = Convert.ToDecimal(anValorReligacaoNormal.Value);
             retDadosReligDto.ValorReligacaoUrgencia    = Convert.ToDecimal(anValorReligacaoUrgente.Value);
@@ -495,10 +495,10 @@ namespace Repositorio.ChatBot
         {
             // Team and service-point codes are read from the single parameter row with
             // idparametros 1. The result is null if that row is missing.
-            string selectDadosEquipePostoAtendim = string.Format(@"select idpostoatendimento_web as CodigoPostoAtendimentoWeb,
+            string selectDadosEquipePostoAtendim = @"select idpostoatendimento_web as CodigoPostoAtendimentoWeb,
                                              idequipe_web as CodigoEquipeWeb
                                         from param_atendimento
-                                       where param_atendimento.idparametros = 1");
+                                       where param_atendimento.idparametros = 1";
             return RepositorioUtils.SqlAlternativeQuery<DadosEquipePostoAtendimentoWeb>(_contexto, selectDadosEquipePostoAtendim).FirstOrDefault();
         }
 
@@ -596,7 +596,7 @@ namespace Repositorio.ChatBot
             // rectified, not rebilled, and have a fiscal number. The left join to fatura_pix adds
             // no filter, so a bill is returned whether or not it has a Pix code. If several bills
             // share that month, FirstOrDefault takes one of them without any ordering.
-            var query = string.Format($@"select fatura.idcodfatura as CodigoFatura
+            var query = $@"select fatura.idcodfatura as CodigoFatura
                                         from fatura left join
                                              fatura_pix on(fatura.idcodfatura = fatura_pix.idcodfatura) join  
                                              calculo_dados on (fatura.idcalculo = calculo_dados.idcalculo)   
@@ -613,7 +613,7 @@ namespace Repositorio.ChatBot
                                                                   and f.tipo_calculo = 1
                                                                   and f.retificado = 'N' 
                                                                   and f.refaturamento = 0
-                                                                  and f.numero_fiscal <> 0)");
+                                                                  and f.numero_fiscal <> 0)";
             return _contexto.SqlQuery<CodigoUltimaFaturaDTO>(query).FirstOrDefault();
         }
     }

@@ -440,7 +440,7 @@ namespace Repositorio.ModuloGeral
                                          and fatura.retificado = 'N'
                                          and fatura.refaturamento = 0";
 
-            return DbContextHelper.SqlQuery<DadosInfoConsumoHistorico>(_contexto, sql).AsQueryable().ToList();
+            return DbContextHelper.SqlQuery<DadosInfoConsumoHistorico>(_contexto, sql).ToList();
         }
 
         public RetInsereSolicitacaoCrmSolicitacoesDTO InsereSolicitacaoCrmSolicitacoes(InsereSolicitacaoCrmSolicitacoesDTO dto)
@@ -661,7 +661,7 @@ namespace Repositorio.ModuloGeral
                                              CALCULO_LEITURAS_UCA ON (CALCULO_LEITURAS_UCA.IDCALCULO = FATURA.IDCALCULO)  
                                         WHERE FATURA.IDCODFATURA = {codigoFatura}";
 
-            return DbContextHelper.SqlQuery<DadosDetalheFatura>(_contexto, sql).AsQueryable().FirstOrDefault();
+            return DbContextHelper.SqlQuery<DadosDetalheFatura>(_contexto, sql).FirstOrDefault();
         }
 
         public List<AvUcDTO> RecuperarAvUc(List<long> listaCodigoUc)
@@ -1067,7 +1067,7 @@ namespace Repositorio.ModuloGeral
                                             agrupa_envio_deslig as AgrupaEnvioDesligamento
                                        from param_cod_sms";
 
-            return DbContextHelper.SqlQuery<FormaEnvioDesligamentoDTO>(_contexto, sql).AsQueryable().FirstOrDefault();
+            return DbContextHelper.SqlQuery<FormaEnvioDesligamentoDTO>(_contexto, sql).FirstOrDefault();
         }
 
         public IQueryable<DadosDesligamentosProgramadosDTO> RecuperarManobrasDesligamentoProgramado(List<int> codigosDesligamentos)
@@ -1114,7 +1114,7 @@ namespace Repositorio.ModuloGeral
             }
             
 
-            return RepositorioUtils.SqlAlternativeQuery<DadosDesligamentosProgramadosDTO>(_contexto, sql + filtroAdicional).AsQueryable().ToList();
+            return RepositorioUtils.SqlAlternativeQuery<DadosDesligamentosProgramadosDTO>(_contexto, sql + filtroAdicional).ToList();
         }
 
         public IQueryable<DadosDesligamentosProgramadosDTO> RecuperarDesligamentosProgramados(RecuperarDesligamentosProgramadosDTO dto)

@@ -226,7 +226,7 @@ namespace Repositorio.ModuloGeral
 
             // Takes the first row, or null when the query matches nothing. The codigoUc value is
             // written into the SQL as a number, so no quoting is needed.
-            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().AsQueryable().ToList().FirstOrDefault();
+            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().FirstOrDefault();
         }
         
         public DadosSaldoGd BuscaDadosSaldoGdVinculada(long? codigoUcVinc, string codigoUcExterna)
@@ -304,7 +304,7 @@ namespace Repositorio.ModuloGeral
                        $@" uc_microgeracao_vinc.iduc_externa = '{codigoUcExterna.Replace("'", "''")}'";
             }
 
-            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().AsQueryable().ToList().FirstOrDefault();
+            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().FirstOrDefault();
 
             
         }
@@ -343,7 +343,7 @@ namespace Repositorio.ModuloGeral
                                                WHERE rownumber = 1)
                                        WHERE SaldoKwh > 0 OR SaldoKwhNp > 0 OR SaldoKwhFp > 0 OR SaldoKwhInt > 0 OR SaldoKwhIrrig > 0";
 
-            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().AsQueryable().ToList();
+            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList();
         }
 
         public DadosSaldoGd BuscaDadosSaldoGdVincPorCompetencia(long? codigoUc, DateTime anoMes)
@@ -383,7 +383,7 @@ namespace Repositorio.ModuloGeral
                                              uc on (uc.iduc = uc_microgeracao_vinc.iduc_vinc)
                                        where uc_microgeracao_vinc.iduc_vinc = {codigoUc}";
 
-            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().AsQueryable().ToList().FirstOrDefault();
+            return _contexto.SqlQuery<DadosSaldoGd>(ConsultaSaldoGd).ToList().FirstOrDefault();
 
             
         }
@@ -484,7 +484,7 @@ namespace Repositorio.ModuloGeral
 
             // This query runs through RepositorioUtils.SqlAlternativeQuery rather than the
             // context's SqlQuery used by the other methods in this class.
-            return RepositorioUtils.SqlAlternativeQuery<DadosHistoricoGeracao>(_contexto, ConsultaHistorico).ToList().AsQueryable().ToList();
+            return RepositorioUtils.SqlAlternativeQuery<DadosHistoricoGeracao>(_contexto, ConsultaHistorico).ToList();
 
 
 
@@ -540,7 +540,7 @@ namespace Repositorio.ModuloGeral
                                                       (uc_microgeracao_historico.ano_mes_saida between to_date('{anoMesInicio.ToString("dd/MM/yyyy")}', 'dd/mm/yyyy') and to_date('{anoMesFim.ToString("dd/MM/yyyy")}', 'dd/mm/yyyy')))
                                                  and uc_microgeracao_historico.iduc = {codigoUc})";
 
-            return _contexto.SqlQuery<DadosHistoricoGeracaoConsumo>(SqlConsumo).ToList().AsQueryable().ToList();
+            return _contexto.SqlQuery<DadosHistoricoGeracaoConsumo>(SqlConsumo).ToList();
         }
     }
 }
