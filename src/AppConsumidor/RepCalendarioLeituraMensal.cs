@@ -9,8 +9,8 @@ using System.Linq;
 namespace Repositorio.AppConsumidor
 {
     /// <summary>
-    /// Repository for monthly reading calendars. It is queried only through raw SQL, and no
-    /// sequence or tenant id is generated.
+    /// Repository for monthly reading calendars. Its own queries are raw SQL, and no sequence or
+    /// tenant id is generated.
     /// </summary>
     public class RepCalendarioLeituraMensal : RepCad<CalendarioLeituraMensal>, IRepCalendarioLeituraMensal
     {

@@ -215,8 +215,8 @@ namespace Repositorio.ChatBot
         public DadosUcAtendChatBot RecuperarDadosUcAtendChatBot(long codigoUc)
         {
             // uc.fone is used unless it holds a single space, in which case the mobile number is
-            // used. A null landline is not equal to ' ' in Oracle, so the result falls to the else
-            // branch and returns the mobile number.
+            // used. In Oracle comparing a null landline with ' ' is not true, so the result falls to
+            // the else branch and returns the mobile number.
             string selecionaDados = string.Format(@"select uc.iduc as CodigoUc,
                                              case 
                                                 when uc.fone <> ' ' then uc.fone 

@@ -9,7 +9,8 @@ using Microsoft.EntityFrameworkCore;
 namespace Repositorio.Infra
 {
     /// <summary>
-    /// Raw-SQL helpers that run on the context's own connection and read only the first column.
+    /// Raw-SQL helpers that run on the context's own connection; all but SqlAlternativeQuery read
+    /// only the first column.
     /// </summary>
     public static class RepositorioUtils
     {
@@ -46,8 +47,8 @@ namespace Repositorio.Infra
         }
 
         /// <summary>
-        /// Returns the first column of the first row. Double values become decimal. Any error,
-        /// including an empty result or a null value, returns 0 instead of throwing.
+        /// Returns the first column of the first row. Double values become decimal. Any error in
+        /// reading it, including an empty result or a null value, returns 0 instead of throwing.
         /// </summary>
         private static object SqlQueryRetornaValor(DbContext entidades, string sql)
         {
@@ -178,8 +179,8 @@ namespace Repositorio.Infra
                             if (propriedade != null)
                             {
                                 // DBNull becomes null. For numeric, bool and enum properties
-                                // Convert then turns null into 0 or false, so nullable properties
-                                // never receive null.
+                                // Convert then turns null into 0 or false, so nullable numeric and
+                                // bool properties never receive null.
                                 var valorObjeto = (rtn.IsDBNull(coluna)) ? null : rtn[coluna];
 
                                 var valorConvertido = (propriedade.PropertyType == typeof(int) || propriedade.PropertyType == typeof(int?))

@@ -23,7 +23,7 @@ namespace Repositorio.ModuloGeral
         }
 
         /// <summary>
-        /// Throws when the configuration table has no row, so callers never receive null here.
+        /// Throws when the configuration table has no row.
         /// </summary>
         public string RecuperarHashItegracaoDocs()
         {
